@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
-public delegate void ResetDelegate();
-
 /// <summary>
 /// Singleton: the first instance is kept, and any later copy destroys its own object in Awake.
 /// </summary>
