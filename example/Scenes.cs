@@ -147,7 +147,7 @@ public static class Scenes
         weapons.bombPrefab = Asset("Bomb", "Untagged", typeof(SpriteRenderer), typeof(Explode));
         weapons.bombPrefab.GetComponent<Explode>().dustCloud = Asset("Cloud", "Untagged", typeof(SpriteRenderer), typeof(cloud));
         // A solid box to be caught by the player and turned by walls, a trigger to hit enemies.
-        weapons.boomerangPrefab = Box(Box(Asset("Boomerang", "Untagged", typeof(Rigidbody)), 0.5f, 0.5f), 0.5f, 0.5f, true);
+        weapons.boomerangPrefab = Box(Box(Asset("Boomerang", "Untagged", typeof(Rigidbody)), 0.5f, 0.5f), 0.8f, 0.8f, true);
         weapons.boomerangPrefab.AddComponent<SpriteRenderer>();
         weapons.boomerangPrefab.AddComponent<boomerangBehavior>();
         return player;
@@ -167,6 +167,16 @@ public static class Scenes
 
     public static GameObject Pickup(string tag, float x, float y) => Box(Make(tag, x, y, tag, typeof(SpriteRenderer)), 0.5f, 0.5f, true);
 
+    /// <summary>The Stalfos prefab: a grid walker with 2 health that drops a rupee.</summary>
+    public static GameObject Stalfos()
+    {
+        var stalfos = Enemy("Stalfos", typeof(SpriteRenderer), typeof(Animator), typeof(moveIntent), typeof(LinearMovement),
+            typeof(StalfosMovement), typeof(HasHealth), typeof(EnemyStats), typeof(itemDrop));
+        stalfos.GetComponent<HasHealth>().maxHealth = 2;
+        Host.Set(stalfos.GetComponent<itemDrop>(), "itemPrefabs", new[] { Box(Asset("Rupee", "rupee", typeof(SpriteRenderer)), 0.5f, 0.5f, true) });
+        return stalfos;
+    }
+
     static void Zelda()
     {
         Common();
@@ -183,10 +193,7 @@ public static class Scenes
 
         Room(16);
         Block("TrapDoor", 23.5f, 3, 1, 1, "trapDoor", Opened);
-        var stalfos = Enemy("Stalfos", typeof(SpriteRenderer), typeof(Animator), typeof(moveIntent), typeof(LinearMovement),
-            typeof(StalfosMovement), typeof(HasHealth), typeof(EnemyStats), typeof(itemDrop));
-        stalfos.GetComponent<HasHealth>().maxHealth = 2;
-        Host.Set(stalfos.GetComponent<itemDrop>(), "itemPrefabs", new[] { Box(Asset("Rupee", "rupee", typeof(SpriteRenderer)), 0.5f, 0.5f, true) });
+        var stalfos = Stalfos();
         var room = Box(Make("Room2", 16, 3.5f, "Manager", typeof(enemySpawn), typeof(KeyHolder), typeof(lockDoor)), 14, 9, true);
         var spawn = room.GetComponent<enemySpawn>();
         Host.Set(spawn, "enemyPrefab", stalfos);
