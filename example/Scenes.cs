@@ -167,13 +167,16 @@ public static class Scenes
 
     public static GameObject Pickup(string tag, float x, float y) => Box(Make(tag, x, y, tag, typeof(SpriteRenderer)), 0.5f, 0.5f, true);
 
+    /// <summary>A pickup's prefab, for the scripts that drop or reveal one.</summary>
+    public static GameObject Loot(string tag) => Box(Asset(tag, tag, typeof(SpriteRenderer)), 0.5f, 0.5f, true);
+
     /// <summary>The Stalfos prefab: a grid walker with 2 health that drops a rupee.</summary>
     public static GameObject Stalfos()
     {
         var stalfos = Enemy("Stalfos", typeof(SpriteRenderer), typeof(Animator), typeof(moveIntent), typeof(LinearMovement),
             typeof(StalfosMovement), typeof(HasHealth), typeof(EnemyStats), typeof(itemDrop));
         stalfos.GetComponent<HasHealth>().maxHealth = 2;
-        Host.Set(stalfos.GetComponent<itemDrop>(), "itemPrefabs", new[] { Box(Asset("Rupee", "rupee", typeof(SpriteRenderer)), 0.5f, 0.5f, true) });
+        Host.Set(stalfos.GetComponent<itemDrop>(), "itemPrefabs", new[] { Loot("rupee") });
         return stalfos;
     }
 
@@ -200,7 +203,7 @@ public static class Scenes
         Host.Set(spawn, "enemyPositions", new[] { new Vector3(16, 4, 0) });
         spawn.enemies = new GameObject[1];
         spawn.num_enemies = 1;
-        Host.Set(room.GetComponent<KeyHolder>(), "keyPrefab", Box(Asset("Key", "key", typeof(SpriteRenderer)), 0.5f, 0.5f, true));
+        Host.Set(room.GetComponent<KeyHolder>(), "keyPrefab", Loot("key"));
         Host.Set(room.GetComponent<lockDoor>(), "lockedDoor", Art("trapdoor_locked"));
         Host.Set(room.GetComponent<lockDoor>(), "unlockedDoor", Art("trapdoor_open"));
     }

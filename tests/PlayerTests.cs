@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static World;
 
 public class PlayerTests
 {
@@ -11,18 +12,7 @@ public class PlayerTests
     HasHealth Health => player.GetComponent<HasHealth>();
     PlayerStatus Status => player.GetComponent<PlayerStatus>();
 
-    /// <summary>The shared scene with the player at (0,0), plus whatever build adds.</summary>
-    void Load(System.Action build = null, string name = null) => World.Load(() => { player = Scenes.Common(); build?.Invoke(); }, name);
-
-    static GameObject Foe(float x, float y, float health = 6)
-    {
-        var foe = Object.Instantiate(Scenes.Stalfos(), new Vector3(x, y, 0), Quaternion.identity);
-        foe.GetComponent<HasHealth>().maxHealth = health;
-        Host.Set(foe.GetComponent<moveIntent>(), "canMove", false);
-        return foe;
-    }
-
-    static int Count(string name) => GameObject.FindGameObjectsWithTag("Untagged").Concat(GameObject.FindGameObjectsWithTag("Sword")).Count(g => g.name == name);
+    void Load(System.Action build = null, string name = null) => player = World.Scene(build, name);
 
     [Fact]
     public void J1_HeldArrowWalksAndReleaseStopsTheWalkAnimation()

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -17,6 +18,26 @@ static class World
         Host.AddScene(name, build);
         SceneManager.LoadScene(name);
     }
+
+    /// <summary>The scenes' shared part with the player at (0,0), plus what build adds; returns the player.</summary>
+    public static GameObject Scene(Action build = null, string name = null, bool custom = false)
+    {
+        GameObject player = null;
+        Load(() => { player = Scenes.Common(custom); build?.Invoke(); }, name);
+        return player;
+    }
+
+    /// <summary>A Stalfos that stands still.</summary>
+    public static GameObject Foe(float x, float y, float health = 6)
+    {
+        var foe = UnityEngine.Object.Instantiate(Scenes.Stalfos(), new Vector3(x, y, 0), Quaternion.identity);
+        foe.GetComponent<HasHealth>().maxHealth = health;
+        Host.Set(foe.GetComponent<moveIntent>(), "canMove", false);
+        return foe;
+    }
+
+    public static int Count(string name) =>
+        GameObject.FindGameObjectsWithTag("Untagged").Concat(GameObject.FindGameObjectsWithTag("Sword")).Count(g => g.name == name);
 
     public static void Press(KeyCode key, int frames = 1)
     {
