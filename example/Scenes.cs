@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 public static class Scenes
 {
-    public const int Walls = 8, PlayerLayer = 10, WeaponLayer = 11, Opened = 12;
+    public const int Walls = 8, PlayerLayer = 10, WeaponLayer = 11, Opened = 12, Projectiles = 13;
 
     public static void Register()
     {
@@ -49,15 +49,15 @@ public static class Scenes
         return g;
     }
 
-    /// <summary>A 16 by 11 room centred on x = cx; its side walls leave a doorway at y = 3.</summary>
+    /// <summary>A 16 by 11 room centred on x = cx, its floor rows y = 0 to 8; the side walls leave a doorway at y = 3.</summary>
     public static void Room(float cx)
     {
-        Block("Wall", cx, -1.5f, 16, 1);
-        Block("Wall", cx, 8.5f, 16, 1);
+        Block("Wall", cx, -1, 16, 1);
+        Block("Wall", cx, 9, 16, 1);
         foreach (float x in new[] { cx - 7.5f, cx + 7.5f })
         {
-            Block("Wall", x, 0.25f, 1, 4.5f);
-            Block("Wall", x, 6.25f, 1, 5.5f);
+            Block("Wall", x, 0.5f, 1, 4);
+            Block("Wall", x, 6.5f, 1, 6);
         }
     }
 
@@ -85,6 +85,7 @@ public static class Scenes
     {
         Physics.IgnoreLayerCollision(PlayerLayer, Opened);
         Physics.IgnoreLayerCollision(PlayerLayer, WeaponLayer);
+        Physics.IgnoreLayerCollision(Projectiles, Projectiles);
         var player = Box(Make("Player", 0, 0, "Player", typeof(Rigidbody)), 0.8f, 0.8f);
         foreach (var t in new[] { typeof(SpriteRenderer), typeof(Animator), typeof(ArrowKeyMovement), typeof(InputToAnimator),
                      typeof(PlayerStatus), typeof(HasHealth), typeof(Inventory), typeof(Collector), typeof(UnlockDoor) })
@@ -208,6 +209,14 @@ public static class Scenes
         Host.Set(room.GetComponent<lockDoor>(), "unlockedDoor", Art("trapdoor_open"));
     }
 
+    /// <summary>The custom Goriya's boomerang: a trigger to hit the player, a small solid box that a ghost stops.</summary>
+    public static GameObject HyperBoomerang()
+    {
+        var hyper = Box(Box(Asset("HyperBoomerang", "hBoomerang", typeof(Rigidbody), typeof(EnemyStats), typeof(SpriteRenderer), typeof(hyperBoomerangBehavior)), 1, 1, true), 0.1f, 0.1f);
+        hyper.layer = Projectiles;
+        return hyper;
+    }
+
     static void Custom()
     {
         Common(custom: true);
@@ -220,7 +229,7 @@ public static class Scenes
         var fog = Box(Make("Fog", 5, 5.5f, "Untagged", typeof(FogControl)), 4, 5, true).GetComponent<FogControl>();
         Box(Make("FogButton", 6, 7, "Untagged", typeof(FogButton)), 1, 1, true).GetComponent<FogButton>().fog = fog;
         Text("FogText");
-        var hyper = Box(Box(Asset("HyperBoomerang", "hBoomerang", typeof(Rigidbody), typeof(EnemyStats), typeof(SpriteRenderer), typeof(hyperBoomerangBehavior)), 1, 1, true), 0.5f, 0.5f);
+        var hyper = HyperBoomerang();
         var thrower = Block("CustomGoriya", -6.5f, -0.5f, 1, 1, "Enemy", 0).AddComponent<CustomGoriya>();
         Host.Set(thrower, "boomerangPrefab", hyper);
         Host.Set(thrower, "current_orientation", "up");

@@ -16,6 +16,7 @@ public class KeeseMovement : MonoBehaviour
 	private Vector3 destination;
 	public bool moving;
 	public bool calculated;
+	private bool resting;
 	private enum moveDir {left, upleft, up, upright, right, downleft, downright, down};
 	private List<moveDir> dirs = new List<moveDir>();
 	private List<float> dirDist = new List<float>();
@@ -174,9 +175,8 @@ public class KeeseMovement : MonoBehaviour
 			moving = true;
 		}
 		moveDistance = Vector3.Distance(destination, transform.position);
-		// Arrival within 0.1 units counts as reached; wait() is started every frame until it
-		// resets moving, so several coroutines can run at once.
-		if (moveDistance <= 0.1)
+		// Arrival within 0.1 units counts as reached; one rest runs at a time.
+		if (moveDistance <= 0.1 && !resting)
 		{
 			rb.velocity = Vector3.zero;
 			snapPosition();
@@ -186,20 +186,26 @@ public class KeeseMovement : MonoBehaviour
 	private void OnCollisionEnter(Collision coll)
 	{
 		// Touching anything on layer 8 ends the flight early and starts the rest period.
-		if (coll.gameObject.layer == 8 && this.gameObject.activeSelf)
+		if (coll.gameObject.layer == 8 && this.gameObject.activeSelf && !resting)
 		{
 			StartCoroutine(wait());
 		}
 	}
 	private void OnCollisionStay(Collision coll)
 	{
-		if (coll.gameObject.layer == 8 && this.gameObject.activeSelf)
+		if (coll.gameObject.layer == 8 && this.gameObject.activeSelf && !resting)
 		{
 			StartCoroutine(wait());
 		}
 	}
+	private void OnDisable()
+	{
+		// A rest cut short by hiding the Keese starts again once it is shown.
+		resting = false;
+	}
 	IEnumerator wait()
 	{
+		resting = true;
 		rb.velocity = Vector3.zero;
 		anim.SetBool("flap", false);
 		float waitTime = Random.Range(1.0f, 2.0f);
@@ -209,6 +215,7 @@ public class KeeseMovement : MonoBehaviour
 		dirDist.Clear();
 		moving = false;
 		calculated = false;
+		resting = false;
 	}
 	private void snapPosition()
 	{

@@ -19,8 +19,7 @@ public class detectPlayer_vertical : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        // Unlike the horizontal sensor, this one does not check the trap's active flag.
-        if (!bt.moving && other.CompareTag("Player") && !GameControl.instance.godMode)
+        if (bt.active && !bt.moving && other.CompareTag("Player") && !GameControl.instance.godMode)
         {
             bt.MoveTo(other.transform.position);
         }
@@ -28,7 +27,7 @@ public class detectPlayer_vertical : MonoBehaviour
 
     void OnTriggerStay(Collider other)
     {
-        if (!bt.moving && other.CompareTag("Player") && !GameControl.instance.godMode)
+        if (bt.active && !bt.moving && other.CompareTag("Player") && !GameControl.instance.godMode)
         {
             bt.MoveTo(other.transform.position);
         }
