@@ -23,6 +23,14 @@ public class RoomTests
         return room;
     }
 
+    /// <summary>Buttons at the given points, a buttonUnlockDoor at (0,2) and its block door at (0,doorY).</summary>
+    static GameObject ButtonDoor(float doorY, params (float x, float y)[] buttons)
+    {
+        foreach (var (x, y) in buttons) Scenes.Box(Scenes.Make("Button", x, y, "button", typeof(IsPressed)), 1, 1, true);
+        Host.Set(Scenes.Make("Lock", 0, 2, "Untagged", typeof(buttonUnlockDoor)).GetComponent<buttonUnlockDoor>(), "unlockedDoor", Scenes.Art("open"));
+        return Scenes.Block("BlockDoor", 0, doorY, 1, 1, "blockDoor");
+    }
+
     static string Sprite(GameObject g) => g.GetComponent<SpriteRenderer>().sprite?.name;
 
     [Fact]
@@ -77,12 +85,7 @@ public class RoomTests
     public void J17_ButtonsHeldByThePlayerAndAGhostOpenTheBlockDoor()
     {
         GameObject door = null;
-        player = Scene(() =>
-        {
-            foreach (float x in new[] { 1f, -1f }) Scenes.Box(Scenes.Make("Button", x, 0, "button", typeof(IsPressed)), 1, 1, true);
-            Host.Set(Scenes.Make("Lock", 0, 2, "Untagged", typeof(buttonUnlockDoor)).GetComponent<buttonUnlockDoor>(), "unlockedDoor", Scenes.Art("open"));
-            door = Scenes.Block("BlockDoor", 0, 5, 1, 1, "blockDoor");
-        }, custom: true);
+        player = Scene(() => door = ButtonDoor(5, (1, 0), (-1, 0)), custom: true);
         Press(KeyCode.RightArrow);
         Press(KeyCode.X);
         Host.Step();
@@ -95,20 +98,14 @@ public class RoomTests
     [Fact]
     public void Buttons_ReleaseWhenThePlayerStepsOff()
     {
-        GameObject door = null, button = null;
-        player = Scene(() =>
-        {
-            button = Scenes.Box(Scenes.Make("Button", 0, 0, "button", typeof(IsPressed)), 1, 1, true);
-            Scenes.Box(Scenes.Make("Far", 0, 8, "button", typeof(IsPressed)), 1, 1, true);
-            Host.Set(Scenes.Make("Lock", 0, 2, "Untagged", typeof(buttonUnlockDoor)).GetComponent<buttonUnlockDoor>(), "unlockedDoor", Scenes.Art("open"));
-            door = Scenes.Block("BlockDoor", 0, -5, 1, 1, "blockDoor");
-        });
+        GameObject door = null;
+        player = Scene(() => door = ButtonDoor(-5, (0, 0), (0, 8)));
+        var button = GameObject.Find("Button").GetComponent<IsPressed>();
         Host.Step(2);
-        Assert.True(button.GetComponent<IsPressed>().pressed());
+        Assert.True(button.pressed());
+        Assert.Equal(8, door.layer);
         Press(KeyCode.RightArrow, 15);
-        Assert.False(button.GetComponent<IsPressed>().pressed());
-        door.layer = 8;
-        Host.Step();
+        Assert.False(button.pressed());
         Assert.Equal(8, door.layer);
     }
 
