@@ -9,7 +9,6 @@ using Random = UnityEngine.Random;
 public class EnemyTests
 {
     GameObject player;
-    Inventory Inv => player.GetComponent<Inventory>();
     HasHealth Health => player.GetComponent<HasHealth>();
 
     static GameObject Spawn(GameObject prefab, float x, float y) => UnityEngine.Object.Instantiate(prefab, new Vector3(x, y, 0), Quaternion.identity);
