@@ -17,6 +17,8 @@ public static class Scenes
 
     public static Sprite Art(string name) => new Sprite { name = name };
 
+    public static AudioClip Sound(string name) => new AudioClip { name = name };
+
     public static GameObject Make(string name, float x, float y, string tag, params Type[] types)
     {
         var g = new GameObject(name, types) { tag = tag };
@@ -74,6 +76,7 @@ public static class Scenes
     {
         var g = Box(Asset(name, "Enemy", typeof(Rigidbody)), 0.9f, 0.9f);
         foreach (var t in types) g.AddComponent(t);
+        if (g.GetComponent<HasHealth>() is HasHealth health) health.lostHPSound = Sound("enemy_hit");
         return g;
     }
 
@@ -93,6 +96,11 @@ public static class Scenes
         player.layer = PlayerLayer;
         var inventory = player.GetComponent<Inventory>();
         var health = player.GetComponent<HasHealth>();
+        health.lostHPSound = Sound("player_hit");
+        var collector = player.GetComponent<Collector>();
+        collector.rupeeCollectionSound = Sound("rupee");
+        collector.keyCollectSound = Sound("key");
+        collector.bombCollectSound = Sound("bomb");
         var movement = player.GetComponent<ArrowKeyMovement>();
         var status = player.GetComponent<PlayerStatus>();
         status.hasHealth = health;
@@ -154,15 +162,16 @@ public static class Scenes
         return player;
     }
 
+    /// <summary>A square trigger to hit enemies, and a small solid box inside it that walls stop; the trigger meets an enemy a frame before the box would.</summary>
     static GameObject Blade(string name, bool isSword, GameObject ball)
     {
-        var g = Box(Asset(name, "Sword", typeof(Rigidbody), typeof(SpriteRenderer), typeof(SwordStrike)), 0.8f, 0.4f, true);
+        var g = Box(Box(Asset(name, "Sword", typeof(Rigidbody), typeof(SpriteRenderer), typeof(SwordStrike)), 0.8f, 0.8f, true), 0.2f, 0.2f);
         g.layer = WeaponLayer;
         var strike = g.GetComponent<SwordStrike>();
         strike.isSword = isSword;
         strike.swordExplosionPrefab = ball;
-        strike.swordHitSound = new AudioClip { name = "sword_hit" };
-        strike.swordLaunchSound = new AudioClip { name = "sword_launch" };
+        strike.swordHitSound = Sound("sword_hit");
+        strike.swordLaunchSound = Sound("sword_launch");
         return g;
     }
 
@@ -188,7 +197,7 @@ public static class Scenes
         Block("Wall", -7.5f, 3);
         foreach (var (tag, x, y) in new[] { ("rupee", 2f, 0f), ("5rupee", -2f, 0f), ("key", -4f, 0f), ("4bomb", -2f, 2f), ("restore_heart", -4f, 2f) })
             Pickup(tag, x, y);
-        Block("Bow", -6, 6, 0.5f, 0.5f, "Untagged", 0).AddComponent<collectBow>();
+        Block("Bow", -6, 6, 0.5f, 0.5f, "Untagged", 0).AddComponent<collectBow>().bowGet = Sound("bow_get");
         var hint = Box(Make("OldMan", 0, 6, "Untagged", typeof(OldManTextDisplay)), 2, 1, true).GetComponent<OldManTextDisplay>();
         hint.oldManText = Text("OldManText").GetComponent<Text>();
         var door = Block("Door", 7.5f, 3, 1, 1, "door_left");
@@ -230,7 +239,9 @@ public static class Scenes
         Box(Make("FogButton", 6, 7, "Untagged", typeof(FogButton)), 1, 1, true).GetComponent<FogButton>().fog = fog;
         Text("FogText");
         var hyper = HyperBoomerang();
-        var thrower = Block("CustomGoriya", -6.5f, -0.5f, 1, 1, "Enemy", 0).AddComponent<CustomGoriya>();
+        var goriya = Block("CustomGoriya", -6.5f, -0.5f, 1, 1, "Enemy", 0);
+        goriya.AddComponent<EnemyStats>();
+        var thrower = goriya.AddComponent<CustomGoriya>();
         Host.Set(thrower, "boomerangPrefab", hyper);
         Host.Set(thrower, "current_orientation", "up");
     }

@@ -112,7 +112,7 @@ public class PlayerTests
     [Fact]
     public void Death_OnlyHPDisplayerReloadsOtherScenes()
     {
-        Load(() => Scenes.Make("Foe", 1, 0, "Untagged", typeof(HasHealth)));
+        Load(() => Scenes.Make("Foe", 1, 0, "Untagged", typeof(SpriteRenderer), typeof(HasHealth)).GetComponent<HasHealth>().lostHPSound = Scenes.Sound("hit"));
         var foe = GameObject.Find("Foe");
         var hud = GameObject.Find("HP");
         foe.GetComponent<HasHealth>().loseHealth(6);
@@ -143,6 +143,21 @@ public class PlayerTests
         Host.Step(15);
         Assert.Equal(0, Count("SwordBall(Clone)"));
         Assert.False(GameControl.instance.swordSpawned);
+    }
+
+    [Fact]
+    public void Sword_ALaunchedSwordBurstsAtAWallAndMaySwingAgain()
+    {
+        Load(() => Scenes.Room(0));
+        World.Press(KeyCode.UpArrow);
+        World.Press(KeyCode.X);
+        var sword = GameObject.Find("Sword(Clone)");
+        for (int i = 0; i < 100 && sword; i++) Host.Step();
+        Assert.True(sword == null);
+        Assert.Equal(4, Count("SwordBall(Clone)"));
+        Assert.False(GameControl.instance.swordSpawned);
+        World.Press(KeyCode.X);
+        Assert.NotNull(GameObject.Find("Sword(Clone)"));
     }
 
     [Fact]
@@ -342,7 +357,7 @@ public class PlayerTests
         Load(() =>
         {
             bow = Scenes.Block("Bow", 1.5f, 0, 1, 1, "Untagged", 0);
-            bow.AddComponent<collectBow>();
+            bow.AddComponent<collectBow>().bowGet = Scenes.Sound("bow_get");
             boomerang = Scenes.Block("BoomerangPickup", 1, 1.5f, 1, 1, "Untagged", 0);
             boomerang.AddComponent<collectBoomerang>();
         });

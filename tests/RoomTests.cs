@@ -132,6 +132,7 @@ public class RoomTests
         {
             var room = Room(2, 1, new Vector3[0], 1, typeof(unlockPushableBlock));
             Host.Set(room.GetComponent<unlockPushableBlock>(), "unlockedDoor", Scenes.Art("open"));
+            Host.Set(room.GetComponent<unlockPushableBlock>(), "pushSound", Scenes.Sound("push"));
             block = Scenes.Block("Block", 2, 0, 1, 1, "pushable");
             Scenes.Block("Far", 4, 0, 1, 1, "pushable");
             door = Scenes.Block("BlockDoor", 0, 5, 1, 1, "blockDoor");

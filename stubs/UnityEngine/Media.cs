@@ -43,7 +43,11 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1) { }
+        /// <summary>The engine reads the clip's length to time the sound, so a null clip throws.</summary>
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1)
+        {
+            if (clip is null) throw new System.NullReferenceException("PlayClipAtPoint was given no clip");
+        }
     }
 
     public static class Screen
