@@ -184,7 +184,7 @@ public class EnemyTests
             boss = Scenes.Block("Aquamentus", 6, 0, 1, 1, "Enemy", 0);
             var attack = boss.AddComponent<AquaAttack>();
             boss.AddComponent<AudioSource>();
-            attack.attackSound = new AudioClip { name = "roar" };
+            attack.attackSound = Scenes.Sound("roar");
             attack.fireballPrefab = Scenes.Box(Scenes.Asset("Fireball", "Untagged", typeof(Rigidbody), typeof(EnemyProjectile)), 0.5f, 0.5f, true);
             attack.fireballPrefab.layer = Scenes.Projectiles;
         });
