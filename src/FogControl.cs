@@ -31,9 +31,10 @@ public class FogControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call starts a new routine, so the countdown begins again from damageTimer.
+    /// Each call replaces the running routine, so the countdown begins again from damageTimer.
     /// </summary>
     public void enableFog() {
+        disableFog();
         damager = StartCoroutine(damageRoutine());
     }
 

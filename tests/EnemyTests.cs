@@ -360,6 +360,19 @@ public class EnemyTests
         Assert.Equal(5, Health.health);
         Press(KeyCode.LeftArrow, 10);
         Assert.Equal("FOG TIMER: 5", text.text);
+
+        // Entering the fog from a button at its edge, then stepping off, runs one countdown, not two.
+        player = Scene(() =>
+        {
+            var fog = Scenes.Box(Scenes.Make("Fog", 3, 0, "Untagged", typeof(FogControl)), 4, 2, true).GetComponent<FogControl>();
+            Scenes.Box(Scenes.Make("FogButton", 0.5f, 0, "Untagged", typeof(FogButton)), 2, 1, true).GetComponent<FogButton>().fog = fog;
+            Scenes.Text("FogText");
+        });
+        Press(KeyCode.RightArrow, 8);
+        Host.Step(100);
+        Press(KeyCode.RightArrow, 15);
+        Host.Step(280);
+        Assert.Equal(5, Health.health);
     }
 
     [Fact]
