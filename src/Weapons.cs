@@ -57,19 +57,19 @@ public class Weapons : MonoBehaviour
 
         // The sword takes priority over Z actions pressed in the same frame, and each Z action
         // needs its own spawned flag to be clear.
-        if (Input.GetKeyDown(KeyCode.X) && !GameControl.instance.swordSpawned)
+        if (Input.GetKeyDown(KeyCode.X) && !GameControl.instance.swordSpawned && movement.controlEnabled)
         {
             StartCoroutine(WeaponSpawn(swordPrefab, true));
-        }else if(Input.GetKeyDown(KeyCode.Z) && !GameControl.instance.bombSpawned && 
+        }else if(Input.GetKeyDown(KeyCode.Z) && !GameControl.instance.bombSpawned && movement.controlEnabled &&
                     current_offHand == offHands.bomb && inventory.GetBombs() > 0)
         {
             PlaceBomb();
             inventory.removeBomb();
-        }else if(Input.GetKeyDown(KeyCode.Z) && !GameControl.instance.boomerangSpawned &&
+        }else if(Input.GetKeyDown(KeyCode.Z) && !GameControl.instance.boomerangSpawned && movement.controlEnabled &&
                     current_offHand == offHands.boomerang){
             ThrowBoomerang();
         }
-        else if (Input.GetKeyDown(KeyCode.Z) && !GameControl.instance.arrowSpawned &&
+        else if (Input.GetKeyDown(KeyCode.Z) && !GameControl.instance.arrowSpawned && movement.controlEnabled &&
                     current_offHand == offHands.bow && inventory.GetRupees() > 0)
         {
             StartCoroutine(WeaponSpawn(arrowPrefab, false));
@@ -138,12 +138,13 @@ public class Weapons : MonoBehaviour
             GameControl.instance.swordSpawned = false;
         }else{
             movement.EnableControl();
-            // The strike animation stays on for 2 seconds after a launch or an arrow shot,
-            // although control comes back right away.
+            // The strike animation stays on for 2 seconds after a launch, although control comes
+            // back right away; an arrow shot leaves it as it is.
             yield return new WaitForSeconds(2);
         }
         
-        playerAnim.SetBool("sword_strike", false);
+        if(isSword)
+            playerAnim.SetBool("sword_strike", false);
     }
 
 
