@@ -15,13 +15,12 @@ public class HPDisplayer : MonoBehaviour {
 
   // Update is called once per frame
   void Update () {
-    // The text update is skipped without a target, but the death check below still reads hasHealth
-    // and fails if it is unset.
+    // Without a target both the text update and the death check are skipped.
     if (hasHealth != null && HpText != null) {
       HpText.text = "HP: " + hasHealth.getHealth() + "/" + hasHealth.getMaxHealth();
     }
     // Reaching zero health reloads the current scene.
-    if(hasHealth.getHealth() <= 0) {
+    if(hasHealth != null && hasHealth.getHealth() <= 0) {
       SceneManager.LoadScene(SceneManager.GetActiveScene().name);
     }
   }
