@@ -25,7 +25,7 @@ public class IsPressed : MonoBehaviour
 	void OnTriggerExit(Collider other)
 	{
 		// A latched switch stays down when the player steps off; only ButtonUnpress releases it.
-		if(ghosted==false){
+		if(ghosted==false && other.CompareTag("Player")){
 			activated = false;
 		}
 		
