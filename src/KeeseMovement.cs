@@ -129,37 +129,36 @@ public class KeeseMovement : MonoBehaviour
 			switch (dirs[dirNum])
 			{
 				case moveDir.left:
-					// Speed is scaled by deltaTime once here and then held, so the actual speed
-					// depends on the frame time when the move began.
-					rb.velocity = new Vector2(-moveSpeed, 0)*Time.deltaTime;
+					// Speed is scaled by the fixed physics step, so it does not depend on the frame time.
+					rb.velocity = new Vector2(-moveSpeed, 0)*Time.fixedDeltaTime;
 					destination = transform.position + new Vector3(-moveDist, 0, 0);
 					break;
 				case moveDir.upleft:
-					rb.velocity = new Vector2(-moveSpeed, moveSpeed)*Time.deltaTime;
+					rb.velocity = new Vector2(-moveSpeed, moveSpeed)*Time.fixedDeltaTime;
 					destination = transform.position + new Vector3(-moveDist, moveDist, 0);
 					break;
 				case moveDir.up:
-					rb.velocity = new Vector2(0, moveSpeed)*Time.deltaTime;
+					rb.velocity = new Vector2(0, moveSpeed)*Time.fixedDeltaTime;
 					destination = transform.position + new Vector3(0, moveDist, 0);
 					break;
 				case moveDir.upright:
-					rb.velocity = new Vector2(moveSpeed, moveSpeed)*Time.deltaTime;
+					rb.velocity = new Vector2(moveSpeed, moveSpeed)*Time.fixedDeltaTime;
 					destination = transform.position + new Vector3(moveDist, moveDist, 0);
 					break;
 				case moveDir.right:
-					rb.velocity = new Vector2(moveSpeed, 0)*Time.deltaTime;
+					rb.velocity = new Vector2(moveSpeed, 0)*Time.fixedDeltaTime;
 					destination = transform.position + new Vector3(moveDist, 0, 0);
 					break;
 				case moveDir.downright:
-					rb.velocity = new Vector2(moveSpeed, -moveSpeed)*Time.deltaTime;
+					rb.velocity = new Vector2(moveSpeed, -moveSpeed)*Time.fixedDeltaTime;
 					destination = transform.position + new Vector3(moveDist, -moveDist, 0);
 					break;
 				case moveDir.down:
-					rb.velocity = new Vector2(0, -moveSpeed)*Time.deltaTime;
+					rb.velocity = new Vector2(0, -moveSpeed)*Time.fixedDeltaTime;
 					destination = transform.position + new Vector3(0, -moveDist, 0);
 					break;
 				case moveDir.downleft:
-					rb.velocity = new Vector2(-moveSpeed, -moveSpeed)*Time.deltaTime;
+					rb.velocity = new Vector2(-moveSpeed, -moveSpeed)*Time.fixedDeltaTime;
 					destination = transform.position + new Vector3(-moveDist, -moveDist, 0);
 					break;
 				default:
