@@ -342,12 +342,13 @@ public class EnemyTests
     public void J32_FogCountsDownAndHurtsUntilTheFogButtonIsHeld()
     {
         UnityEngine.UI.Text text = null;
-        player = Scene(() =>
+        void Fog(float buttonX, float buttonWidth) => player = Scene(() =>
         {
             var fog = Scenes.Box(Scenes.Make("Fog", 3, 0, "Untagged", typeof(FogControl)), 4, 2, true).GetComponent<FogControl>();
-            Scenes.Box(Scenes.Make("FogButton", 4.5f, 0, "Untagged", typeof(FogButton)), 1, 1, true).GetComponent<FogButton>().fog = fog;
+            Scenes.Box(Scenes.Make("FogButton", buttonX, 0, "Untagged", typeof(FogButton)), buttonWidth, 1, true).GetComponent<FogButton>().fog = fog;
             text = Scenes.Text("FogText").GetComponent<UnityEngine.UI.Text>();
         });
+        Fog(4.5f, 1);
         Press(KeyCode.RightArrow, 10);
         Assert.Equal("FOG TIMER: 5", text.text);
         Host.Step(100);
@@ -362,12 +363,7 @@ public class EnemyTests
         Assert.Equal("FOG TIMER: 5", text.text);
 
         // Entering the fog from a button at its edge, then stepping off, runs one countdown, not two.
-        player = Scene(() =>
-        {
-            var fog = Scenes.Box(Scenes.Make("Fog", 3, 0, "Untagged", typeof(FogControl)), 4, 2, true).GetComponent<FogControl>();
-            Scenes.Box(Scenes.Make("FogButton", 0.5f, 0, "Untagged", typeof(FogButton)), 2, 1, true).GetComponent<FogButton>().fog = fog;
-            Scenes.Text("FogText");
-        });
+        Fog(0.5f, 2);
         Press(KeyCode.RightArrow, 8);
         Host.Step(100);
         Press(KeyCode.RightArrow, 15);
