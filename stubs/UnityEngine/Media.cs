@@ -65,7 +65,7 @@ namespace UnityEngine
     {
         public static float time => (float)(Host.frame * 0.02);
         public static float deltaTime => 0.02f;
-        public static float fixedDeltaTime => 0.02f;
+        public static float fixedDeltaTime => deltaTime;
     }
 
     public enum KeyCode { Space, X, Z, Alpha1, Alpha4, UpArrow, DownArrow, RightArrow, LeftArrow }
