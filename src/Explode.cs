@@ -45,8 +45,7 @@ public class Explode : MonoBehaviour
             Debug.Log("Found an enemy within blast radius");
 
             if (Vector3.Distance(transform.position, enemy.transform.position) <= 1.5) {
-                GameObject enemyTemp = enemy;
-                enemyTemp.GetComponent<HasHealth>().loseHealth(4f);
+                enemy.GetComponent<HasHealth>().loseHealth(4f);
             }
         }
         // reset the capability of spawning bombs

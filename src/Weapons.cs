@@ -156,18 +156,18 @@ public class Weapons : MonoBehaviour
         if (orientation == orientations.up)
         {
             // The bomb is placed one unit in front of the player in the facing direction.
-            GameObject bomb = Instantiate(bombPrefab, new Vector3(transform.position.x, transform.position.y + 1, transform.position.z), Quaternion.identity);
+            Instantiate(bombPrefab, new Vector3(transform.position.x, transform.position.y + 1, transform.position.z), Quaternion.identity);
             
         } else if (orientation == orientations.right)
         {
-            GameObject bomb = Instantiate(bombPrefab, new Vector3(transform.position.x + 1, transform.position.y, transform.position.z), Quaternion.identity);
+            Instantiate(bombPrefab, new Vector3(transform.position.x + 1, transform.position.y, transform.position.z), Quaternion.identity);
             
         } else if (orientation == orientations.down)
         {
-            GameObject bomb = Instantiate(bombPrefab, new Vector3(transform.position.x, transform.position.y - 1, transform.position.z), Quaternion.identity);
+            Instantiate(bombPrefab, new Vector3(transform.position.x, transform.position.y - 1, transform.position.z), Quaternion.identity);
         } else if (orientation == orientations.left)
         {
-            GameObject bomb = Instantiate(bombPrefab, new Vector3(transform.position.x - 1, transform.position.y, transform.position.z), Quaternion.identity);
+            Instantiate(bombPrefab, new Vector3(transform.position.x - 1, transform.position.y, transform.position.z), Quaternion.identity);
         }
     }
 
