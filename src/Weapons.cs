@@ -94,15 +94,15 @@ public class Weapons : MonoBehaviour
         movement.DisableControl();
         // Spawned as a child of the player, then offset 0.7 units toward the facing direction and
         // rotated to match it.
-        GameObject sword = Instantiate(prefab, transform);
+        GameObject weapon = Instantiate(prefab, transform);
         print("Spawned weapon at " + transform + "\n");
-        Rigidbody rb = sword.GetComponent<Rigidbody>();
+        Rigidbody rb = weapon.GetComponent<Rigidbody>();
         bool isFullHealth = hasHealth.getHealth()==hasHealth.getMaxHealth();
 
         if (orientation == orientations.up)
         {
-            sword.transform.rotation = Quaternion.Euler(new Vector3(0,0,270));
-            sword.transform.position += new Vector3(0, 0.7f, 0);
+            weapon.transform.rotation = Quaternion.Euler(new Vector3(0,0,270));
+            weapon.transform.position += new Vector3(0, 0.7f, 0);
             // A sword gets no velocity below full health, so it stays as a short stab next to the
             // player. Arrows always fly.
             if(isFullHealth||!isSword)
@@ -110,21 +110,21 @@ public class Weapons : MonoBehaviour
             
         } else if (orientation == orientations.right)
         {
-            sword.transform.rotation = Quaternion.Euler(new Vector3(0,0,180));
-            sword.transform.position += new Vector3(0.7f, 0, 0);
+            weapon.transform.rotation = Quaternion.Euler(new Vector3(0,0,180));
+            weapon.transform.position += new Vector3(0.7f, 0, 0);
             if(isFullHealth||!isSword)
                 rb.velocity = new Vector3(1, 0, 0)*swordSpeed;
             
         } else if (orientation == orientations.down)
         {
-            sword.transform.rotation = Quaternion.Euler(new Vector3(0,0,90));
-            sword.transform.position += new Vector3(0, -0.7f, 0);
+            weapon.transform.rotation = Quaternion.Euler(new Vector3(0,0,90));
+            weapon.transform.position += new Vector3(0, -0.7f, 0);
             if(isFullHealth||!isSword)
                 rb.velocity = new Vector3(0, -1, 0)*swordSpeed;
         } else if (orientation == orientations.left)
         {
-            sword.transform.rotation = Quaternion.Euler(new Vector3(0,0,0));
-            sword.transform.position += new Vector3(-0.7f, 0, 0);
+            weapon.transform.rotation = Quaternion.Euler(new Vector3(0,0,0));
+            weapon.transform.position += new Vector3(-0.7f, 0, 0);
             if(isFullHealth||!isSword)
                 rb.velocity = new Vector3(-1, 0, 0)*swordSpeed;
         }
@@ -133,7 +133,7 @@ public class Weapons : MonoBehaviour
         // flag from its OnDestroy.
         if(!isFullHealth&isSword){
             yield return new WaitForSeconds(0.3f);
-            Destroy(sword);
+            Destroy(weapon);
             movement.EnableControl();
             GameControl.instance.swordSpawned = false;
         }else{
