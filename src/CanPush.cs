@@ -46,27 +46,27 @@ public class CanPush : MonoBehaviour
     {
         if (pushable == true && collision.gameObject.CompareTag("Player"))
         {
-            GameObject gameObject = collision.gameObject;
-            Vector2 input = gameObject.GetComponent<ArrowKeyMovement>().GetInput();
+            GameObject player = collision.gameObject;
+            Vector2 input = player.GetComponent<ArrowKeyMovement>().GetInput();
             // A push counts only when the input points from the player toward the block, e.g.
             // pressing up while standing below it. Checks run in the order up, left, right, down,
             // and the first match wins.
-            if (input.y > 0 && gameObject.transform.position.y < transform.position.y)
+            if (input.y > 0 && player.transform.position.y < transform.position.y)
             {
                 Debug.Log("Moving up\n");
                 StartCoroutine(moveBlock(pushDirection.up));
             }
-            else if (input.x < 0 && gameObject.transform.position.x > transform.position.x)
+            else if (input.x < 0 && player.transform.position.x > transform.position.x)
             {
                 Debug.Log("Moving left\n");
                 StartCoroutine(moveBlock(pushDirection.left));
             }
-            else if (input.x > 0 && gameObject.transform.position.x < transform.position.x)
+            else if (input.x > 0 && player.transform.position.x < transform.position.x)
             {
                 Debug.Log("Moving right\n");
                 StartCoroutine(moveBlock(pushDirection.right));
             }
-            else if (input.y < 0 && gameObject.transform.position.y > transform.position.y)
+            else if (input.y < 0 && player.transform.position.y > transform.position.y)
             {
                 Debug.Log("Moving down\n");
                 StartCoroutine(moveBlock(pushDirection.down));
