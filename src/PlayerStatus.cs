@@ -36,9 +36,9 @@ public class PlayerStatus : MonoBehaviour
                 movement.DisableControl();
                 // Points from the enemy to the player, so the impulse pushes the player away from
                 // the enemy.
-                Vector3 playerToObject = (this.transform.position-coll.gameObject.transform.position).normalized;
+                Vector3 objectToPlayer = (this.transform.position-coll.gameObject.transform.position).normalized;
                 
-                GetComponent<Rigidbody>().AddForce(playerToObject*force,ForceMode.Impulse);
+                GetComponent<Rigidbody>().AddForce(objectToPlayer*force,ForceMode.Impulse);
 
                 // Set before the coroutine starts so that any contact later in this physics step
                 // is ignored.
@@ -53,9 +53,9 @@ public class PlayerStatus : MonoBehaviour
             if(!GameControl.instance.godMode){
                 hasHealth.loseHealth(other.GetComponent<EnemyStats>().getDamage());
                 movement.DisableControl();
-                Vector3 playerToObject = (this.transform.position-other.transform.position).normalized;
+                Vector3 objectToPlayer = (this.transform.position-other.transform.position).normalized;
                 
-                GetComponent<Rigidbody>().AddForce(playerToObject*force,ForceMode.Impulse);
+                GetComponent<Rigidbody>().AddForce(objectToPlayer*force,ForceMode.Impulse);
 
                 isInvincible=true;
                 StartCoroutine(iFrame());
@@ -85,8 +85,8 @@ public class PlayerStatus : MonoBehaviour
             if(!GameControl.instance.godMode){
                 hasHealth.loseHealth(other.GetComponent<EnemyStats>().getDamage());
                 movement.DisableControl();
-                Vector3 playerToObject = (this.transform.position-other.transform.position).normalized;
-                GetComponent<Rigidbody>().AddForce(playerToObject*force,ForceMode.Impulse);
+                Vector3 objectToPlayer = (this.transform.position-other.transform.position).normalized;
+                GetComponent<Rigidbody>().AddForce(objectToPlayer*force,ForceMode.Impulse);
 
                 isInvincible=true;
                 StartCoroutine(iFrame());
