@@ -14,7 +14,7 @@ public class UnlockDoor : MonoBehaviour
     /// start out as the object that was hit.
     /// </summary>
     void OnCollisionEnter(Collision coll){
-        GameObject left_neighbor = coll.gameObject;
+        GameObject hit_door = coll.gameObject;
         GameObject left_door = coll.gameObject;
         GameObject right_door = coll.gameObject;
 
@@ -23,7 +23,7 @@ public class UnlockDoor : MonoBehaviour
                 inventory.removeKey();
                 GameObject[] door_sides_left_array = GameObject.FindGameObjectsWithTag("2door_left");
                 GameObject[] door_sides_right_array = GameObject.FindGameObjectsWithTag("2door_right");
-                Vector3 pos = left_neighbor.transform.position;
+                Vector3 pos = hit_door.transform.position;
                 
                 foreach ( GameObject left_door_nb in door_sides_left_array ){
                     // Squared distance of 1.5 or less, about 1.22 units, counts as belonging to
@@ -41,7 +41,7 @@ public class UnlockDoor : MonoBehaviour
                 }
 
                 // Moving the door halves to layer 12 is what lets the player pass through.
-                left_neighbor.layer = 12;
+                hit_door.layer = 12;
                 left_door.layer = 12;
                 right_door.layer = 12;
 
@@ -51,14 +51,14 @@ public class UnlockDoor : MonoBehaviour
         }else if(coll.gameObject.CompareTag("door_left")){
             if(inventory.GetKeys() > 0){
                 inventory.removeKey();
-                left_neighbor.layer = 12;
-                left_neighbor.GetComponent<SpriteRenderer>().sprite = spr_door_left;
+                hit_door.layer = 12;
+                hit_door.GetComponent<SpriteRenderer>().sprite = spr_door_left;
             }
         }else if(coll.gameObject.CompareTag("door_right")){
             if(inventory.GetKeys() > 0){
                 inventory.removeKey();
-                left_neighbor.layer = 12;
-                left_neighbor.GetComponent<SpriteRenderer>().sprite = spr_door_right;
+                hit_door.layer = 12;
+                hit_door.GetComponent<SpriteRenderer>().sprite = spr_door_right;
             }
         }
     }
