@@ -98,10 +98,10 @@ public class SwordStrike : MonoBehaviour
 
     //creates explosion that explodes appart and into ball
     private void swordExplosion(){
-        GameObject ball_0 = Instantiate(swordExplosionPrefab, transform.position, Quaternion.Euler(0,0,0));
-        GameObject ball_1 = Instantiate(swordExplosionPrefab, transform.position, Quaternion.Euler(0,0,0));
-        GameObject ball_2 = Instantiate(swordExplosionPrefab, transform.position, Quaternion.Euler(0,0,0));
-        GameObject ball_3 = Instantiate(swordExplosionPrefab, transform.position, Quaternion.Euler(0,0,0));
+        GameObject ball_0 = Instantiate(swordExplosionPrefab, transform.position, Quaternion.identity);
+        GameObject ball_1 = Instantiate(swordExplosionPrefab, transform.position, Quaternion.identity);
+        GameObject ball_2 = Instantiate(swordExplosionPrefab, transform.position, Quaternion.identity);
+        GameObject ball_3 = Instantiate(swordExplosionPrefab, transform.position, Quaternion.identity);
 
         print("Destroying sword");
         // Destroy takes effect at the end of the frame, so the four ball objects can still be set

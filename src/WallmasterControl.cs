@@ -87,7 +87,7 @@ public class WallmasterControl : MonoBehaviour
             collision.gameObject.transform.position = transform.position;
             yield return null;
         }
-        collision.gameObject.transform.position = new Vector3(0,0,0);
+        collision.gameObject.transform.position = Vector3.zero;
         Camera.main.GetComponent<Transform>().position = new Vector3(0,5.5f,-10);
         
         collision.gameObject.GetComponent<ArrowKeyMovement>().EnableControl();
