@@ -38,7 +38,7 @@ public class EnemyTests
     static bool OnGrid(Vector3 p) => p.x * 2 == Mathf.Round(p.x * 2) && p.y == Mathf.Round(p.y) && Mathf.Abs(p.x) < 7 && p.y >= 0 && p.y <= 8;
 
     [Fact]
-    public void J24_GridWalkersWalkStraightRunsAndRestOnTheGrid()
+    public void GridWalkersWalkStraightRunsAndRestOnTheGrid()
     {
         Random.InitState(5);
         GameObject stalfos = null;
@@ -103,7 +103,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void J25_KeeseFlyStepsSizedByTheRoomAndRestOneToTwoSeconds()
+    public void KeeseFlyStepsSizedByTheRoomAndRestOneToTwoSeconds()
     {
         Random.InitState(1);
         GameObject keese = null;
@@ -133,7 +133,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void J26_AGoriyaThrowsItsBoomerangSevenOutAndWalksWhenItIsBack()
+    public void AGoriyaThrowsItsBoomerangSevenOutAndWalksWhenItIsBack()
     {
         Random.InitState(4);
         GameObject goriya = null;
@@ -176,7 +176,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void J27_TheBossGlidesFiresVolleysAndLoopsItsSound()
+    public void TheBossGlidesFiresVolleysAndLoopsItsSound()
     {
         GameObject boss = null;
         player = Scene(() =>
@@ -203,7 +203,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void J28_WallmasterShowsUpLoopsAndCarriesThePlayerBackToTheStart()
+    public void WallmasterShowsUpLoopsAndCarriesThePlayerBackToTheStart()
     {
         GameObject hand = null;
         player = Scene(() =>
@@ -238,7 +238,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void J29_AnArmedBladeTrapDartsAtThePlayerAndComesBackAtHalfSpeed()
+    public void AnArmedBladeTrapDartsAtThePlayerAndComesBackAtHalfSpeed()
     {
         GameObject trap = null;
         player = Scene(() => trap = Trap(4, 0, true, 25));
@@ -275,7 +275,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void J30_GhostsHoldButtonsAndVanishAfterTenSecondsOrOnZ()
+    public void GhostsHoldButtonsAndVanishAfterTenSecondsOrOnZ()
     {
         IsPressed button = null;
         player = Scene(() => button = Scenes.Box(Scenes.Make("Button", 0, 1, "button", typeof(IsPressed)), 1, 1, true).GetComponent<IsPressed>(), custom: true);
@@ -310,7 +310,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void J31_TheCustomGoriyasBoomerangsStopAtAGhostAndReturnToTheThrower()
+    public void TheCustomGoriyasBoomerangsStopAtAGhostAndReturnToTheThrower()
     {
         Random.InitState(6);
         player = Scene(() =>
@@ -339,7 +339,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void J32_FogCountsDownAndHurtsUntilTheFogButtonIsHeld()
+    public void FogCountsDownAndHurtsUntilTheFogButtonIsHeld()
     {
         UnityEngine.UI.Text text = null;
         void Fog(float buttonX, float buttonWidth) => player = Scene(() =>
@@ -372,7 +372,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void J33_TheFunBallSpeedsUpWithTheAxesAndCallsItsCallbacksOnContact()
+    public void TheFunBallSpeedsUpWithTheAxesAndCallsItsCallbacksOnContact()
     {
         GameObject ball = null;
         World.Load(() =>
@@ -394,7 +394,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void J34_ScreenShakeShakesForItsDurationThenPutsTheObjectBack()
+    public void ScreenShakeShakesForItsDurationThenPutsTheObjectBack()
     {
         GameObject camera = null;
         World.Load(() =>

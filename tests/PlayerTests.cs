@@ -15,7 +15,7 @@ public class PlayerTests
     void Load(System.Action build = null, string name = null) => player = World.Scene(build, name);
 
     [Fact]
-    public void J1_HeldArrowWalksAndReleaseStopsTheWalkAnimation()
+    public void HeldArrowWalksAndReleaseStopsTheWalkAnimation()
     {
         Load();
         World.Press(KeyCode.RightArrow, 20);
@@ -28,7 +28,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J2_LeavingATransitionScrollsTheCameraAndResetsTheRoom()
+    public void LeavingATransitionScrollsTheCameraAndResetsTheRoom()
     {
         Load(() => Scenes.Box(Scenes.Make("Transition", 1.5f, 0, "Transition"), 1, 1, true));
         bool reset = false;
@@ -46,7 +46,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J3_AnEnemyHitHurtsKnocksBackAndGivesASecondOfInvincibility()
+    public void AnEnemyHitHurtsKnocksBackAndGivesASecondOfInvincibility()
     {
         GameObject foe = null;
         Load(() => foe = Foe(1.5f, 0));
@@ -91,7 +91,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J4_DeathReloadsTheSceneAndAKilledEnemyDropsItsItem()
+    public void DeathReloadsTheSceneAndAKilledEnemyDropsItsItem()
     {
         GameObject foe = null;
         Load(() => foe = Foe(3, 0, 1), "Zelda");
@@ -125,7 +125,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J5_AtFullHealthTheSwordFliesAndBurstsOnAnEnemy()
+    public void AtFullHealthTheSwordFliesAndBurstsOnAnEnemy()
     {
         GameObject foe = null;
         Load(() => foe = Foe(3, 0));
@@ -177,7 +177,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J6_SpaceCyclesTheOffHandAndShowsItsSprite()
+    public void SpaceCyclesTheOffHandAndShowsItsSprite()
     {
         Load();
         Inv.bomb_count = 1;
@@ -202,7 +202,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J7_ABombExplodesIntoCloudsAndHurtsNearbyEnemies()
+    public void ABombExplodesIntoCloudsAndHurtsNearbyEnemies()
     {
         GameObject near = null, far = null;
         Load(() => { near = Foe(2, 0); far = Foe(4, 0); });
@@ -229,7 +229,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J8_TheBoomerangStunsAnEnemyAndComesBack()
+    public void TheBoomerangStunsAnEnemyAndComesBack()
     {
         GameObject foe = null;
         Load(() => foe = Foe(4, 0));
@@ -273,7 +273,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J9_TheBowSpendsARupeeAndNeedsOne()
+    public void TheBowSpendsARupeeAndNeedsOne()
     {
         Load();
         GameControl.instance.hasBow = true;
@@ -289,7 +289,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J10_PickupsFillTheInventoryAndVanish()
+    public void PickupsFillTheInventoryAndVanish()
     {
         Load(() =>
         {
@@ -308,7 +308,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J11_TheHudShowsCountsHealthAndHearts()
+    public void TheHudShowsCountsHealthAndHearts()
     {
         Load();
         (Inv.rupee_count, Inv.key_count, Inv.bomb_count, Health.health) = (12, 2, 3, 3);
@@ -321,7 +321,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J12_SpaceSlidesTheSidePanelOutAndBack()
+    public void SpaceSlidesTheSidePanelOutAndBack()
     {
         Load();
         var panel = (RectTransform)GameObject.Find("SidePanel").transform;
@@ -334,7 +334,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J13_CheatKeysToggleGodModeAndLoadTheCustomLevel()
+    public void CheatKeysToggleGodModeAndLoadTheCustomLevel()
     {
         Load();
         Host.AddScene("Custom", () => Scenes.Common(custom: true));
@@ -351,7 +351,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J14_BowAndBoomerangPickupsGrantThemOnTouch()
+    public void BowAndBoomerangPickupsGrantThemOnTouch()
     {
         GameObject bow = null, boomerang = null;
         Load(() =>

@@ -34,7 +34,7 @@ public class RoomTests
     static string Sprite(GameObject g) => g.GetComponent<SpriteRenderer>().sprite?.name;
 
     [Fact]
-    public void J15_AKeyOpensTheDoorItBumps()
+    public void AKeyOpensTheDoorItBumps()
     {
         GameObject door = null;
         player = Scene(() => door = Scenes.Block("Door", 1.5f, 0, 1, 1, "door_left"));
@@ -65,7 +65,7 @@ public class RoomTests
     }
 
     [Fact]
-    public void J16_EnteringLocksTheTrapDoorUntilTheEnemiesAreGone()
+    public void EnteringLocksTheTrapDoorUntilTheEnemiesAreGone()
     {
         GameObject door = null;
         player = Scene(() =>
@@ -82,7 +82,7 @@ public class RoomTests
     }
 
     [Fact]
-    public void J17_ButtonsHeldByThePlayerAndAGhostOpenTheBlockDoor()
+    public void ButtonsHeldByThePlayerAndAGhostOpenTheBlockDoor()
     {
         GameObject door = null;
         player = Scene(() => door = ButtonDoor(5, (1, 0), (-1, 0)), custom: true);
@@ -110,7 +110,7 @@ public class RoomTests
     }
 
     [Fact]
-    public void J18_TheBossDoorOpensWhenTheBossRoomIsCleared()
+    public void TheBossDoorOpensWhenTheBossRoomIsCleared()
     {
         GameObject door = null;
         player = Scene(() =>
@@ -125,7 +125,7 @@ public class RoomTests
     }
 
     [Fact]
-    public void J19_AClearedRoomsBlockIsPushedOnceAndGoesBackOnAReset()
+    public void AClearedRoomsBlockIsPushedOnceAndGoesBackOnAReset()
     {
         GameObject block = null, door = null;
         player = Scene(() =>
@@ -149,7 +149,7 @@ public class RoomTests
     }
 
     [Fact]
-    public void J20_RoomEnemiesShowOnlyWhileThePlayerIsInside()
+    public void RoomEnemiesShowOnlyWhileThePlayerIsInside()
     {
         enemySpawn spawn = null;
         player = Scene(() => spawn = Room(4, 4, new[] { new Vector3(4, 1, 0), new Vector3(4, -1, 0) }, 1).GetComponent<enemySpawn>());
@@ -163,7 +163,7 @@ public class RoomTests
     }
 
     [Fact]
-    public void J21_ARandomEnemyCarriesTheKeyAndDropsItWhenItDies()
+    public void ARandomEnemyCarriesTheKeyAndDropsItWhenItDies()
     {
         enemySpawn spawn = null;
         Random.InitState(3);
@@ -205,7 +205,7 @@ public class RoomTests
     }
 
     [Fact]
-    public void J22_WarpsMoveThePlayerAndCameraIntoAndOutOfTheBowRoom()
+    public void WarpsMoveThePlayerAndCameraIntoAndOutOfTheBowRoom()
     {
         player = Scene(() =>
         {
@@ -221,7 +221,7 @@ public class RoomTests
     }
 
     [Fact]
-    public void J23_TheOldMansHintShowsWhileThePlayerStandsInIt()
+    public void TheOldMansHintShowsWhileThePlayerStandsInIt()
     {
         UnityEngine.UI.Text text = null;
         player = Scene(() =>
