@@ -55,21 +55,24 @@ public class Weapons : MonoBehaviour
         }
 
 
+        // No attack or item while control is disabled, like the facing and the Space key above.
+        if(!movement.controlEnabled) return;
+
         // The sword takes priority over Z actions pressed in the same frame, and each Z action
         // needs its own spawned flag to be clear.
-        if (Input.GetKeyDown(KeyCode.X) && !GameControl.instance.swordSpawned && movement.controlEnabled)
+        if (Input.GetKeyDown(KeyCode.X) && !GameControl.instance.swordSpawned)
         {
             StartCoroutine(WeaponSpawn(swordPrefab, true));
-        }else if(Input.GetKeyDown(KeyCode.Z) && !GameControl.instance.bombSpawned && movement.controlEnabled &&
+        }else if(Input.GetKeyDown(KeyCode.Z) && !GameControl.instance.bombSpawned && 
                     current_offHand == offHands.bomb && inventory.GetBombs() > 0)
         {
             PlaceBomb();
             inventory.removeBomb();
-        }else if(Input.GetKeyDown(KeyCode.Z) && !GameControl.instance.boomerangSpawned && movement.controlEnabled &&
+        }else if(Input.GetKeyDown(KeyCode.Z) && !GameControl.instance.boomerangSpawned &&
                     current_offHand == offHands.boomerang){
             ThrowBoomerang();
         }
-        else if (Input.GetKeyDown(KeyCode.Z) && !GameControl.instance.arrowSpawned && movement.controlEnabled &&
+        else if (Input.GetKeyDown(KeyCode.Z) && !GameControl.instance.arrowSpawned &&
                     current_offHand == offHands.bow && inventory.GetRupees() > 0)
         {
             StartCoroutine(WeaponSpawn(arrowPrefab, false));
