@@ -15,11 +15,10 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public float mass = 1;
         public RigidbodyConstraints constraints;
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) =>
-            velocity += force / mass * (mode == ForceMode.Impulse ? 1 : Time.deltaTime);
+            velocity += force * (mode == ForceMode.Impulse ? 1 : Time.deltaTime);
     }
 
     public class Collider : Component
@@ -56,7 +55,6 @@ namespace UnityEngine
     public class Collision
     {
         public GameObject gameObject;
-        public Collider collider;
     }
 
     public struct RaycastHit
@@ -169,7 +167,7 @@ namespace UnityEngine
             foreach (var (to, other) in new[] { (a, b), (b, a) })
             {
                 if (!Host.Live(to.gameObject)) continue;
-                object arg = trigger ? other : new Collision { gameObject = other.gameObject, collider = other };
+                object arg = trigger ? other : new Collision { gameObject = other.gameObject };
                 foreach (var mb in to.gameObject.components.OfType<MonoBehaviour>().ToArray())
                     if (mb.awake && !mb.destroyed) Host.Call(mb, (trigger ? "OnTrigger" : "OnCollision") + phase, arg);
             }
