@@ -11,8 +11,6 @@ public class EnemyTests
     GameObject player;
     HasHealth Health => player.GetComponent<HasHealth>();
 
-    static GameObject Spawn(GameObject prefab, float x, float y) => UnityEngine.Object.Instantiate(prefab, new Vector3(x, y, 0), Quaternion.identity);
-
     static GameObject Walker(Type kind, float x, float y) =>
         Spawn(Scenes.Enemy(kind.Name, typeof(SpriteRenderer), typeof(Animator), typeof(moveIntent), typeof(LinearMovement), kind, typeof(HasHealth), typeof(EnemyStats)), x, y);
 

@@ -48,8 +48,7 @@ public class PlayerTests
     [Fact]
     public void AnEnemyHitHurtsKnocksBackAndGivesASecondOfInvincibility()
     {
-        GameObject foe = null;
-        Load(() => foe = Foe(1.5f, 0));
+        Load(() => Foe(1.5f, 0));
         World.Press(KeyCode.RightArrow, 10);
         Assert.Equal(5, Health.health);
         Assert.True(Status.isInvincible);

@@ -13,10 +13,7 @@ public class RoomTests
         var room = Scenes.Box(Scenes.Make("Room", x, 0, "Manager", typeof(enemySpawn)), size, size, true);
         foreach (var t in types) room.AddComponent(t);
         var spawn = room.GetComponent<enemySpawn>();
-        var stalfos = Scenes.Stalfos();
-        stalfos.GetComponent<HasHealth>().maxHealth = health;
-        Host.Set(stalfos.GetComponent<moveIntent>(), "canMove", false);
-        Host.Set(spawn, "enemyPrefab", stalfos);
+        Host.Set(spawn, "enemyPrefab", StillStalfos(health));
         Host.Set(spawn, "enemyPositions", positions);
         spawn.enemies = new GameObject[positions.Length];
         spawn.num_enemies = positions.Length;

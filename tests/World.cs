@@ -27,14 +27,18 @@ static class World
         return player;
     }
 
-    /// <summary>A Stalfos that stands still.</summary>
-    public static GameObject Foe(float x, float y, float health = 6)
+    public static GameObject Spawn(GameObject prefab, float x, float y) => UnityEngine.Object.Instantiate(prefab, new Vector3(x, y, 0), Quaternion.identity);
+
+    /// <summary>A Stalfos prefab that stands still.</summary>
+    public static GameObject StillStalfos(float health)
     {
-        var foe = UnityEngine.Object.Instantiate(Scenes.Stalfos(), new Vector3(x, y, 0), Quaternion.identity);
-        foe.GetComponent<HasHealth>().maxHealth = health;
-        Host.Set(foe.GetComponent<moveIntent>(), "canMove", false);
-        return foe;
+        var stalfos = Scenes.Stalfos();
+        stalfos.GetComponent<HasHealth>().maxHealth = health;
+        Host.Set(stalfos.GetComponent<moveIntent>(), "canMove", false);
+        return stalfos;
     }
+
+    public static GameObject Foe(float x, float y, float health = 6) => Spawn(StillStalfos(health), x, y);
 
     public static int Count(string name) =>
         GameObject.FindGameObjectsWithTag("Untagged").Concat(GameObject.FindGameObjectsWithTag("Sword")).Count(g => g.name == name);
